@@ -74,10 +74,11 @@ namespace FenneRa.Tests
             var task = new PropTaskTreeNode("Task") { Completion = completion };
             using (var view = Create(task)) {
                 var bitmap = view.Draw(task);
+                var corner = BoxCorner(view, task);
                 var step = (view.TaskRectWidth - 2 * view.TaskRectPadding - 5) / view.JobsPerTask;
                 for (var i = 0; i < view.JobsPerTask; i++)
                     AssertPixel(i < filled ? view.JobFillCompleteColor : view.JobFillIncompleteColor,
-                        bitmap, BoxCorner(view, task), 3 + i * step, 3);
+                        bitmap, corner, 3 + i * step, 3);
             }
         }
 
@@ -125,8 +126,9 @@ namespace FenneRa.Tests
             using (var view = Create(group)) {
                 view.Width = 200;
                 var bitmap = view.Draw(group);
-                AssertPixel(view.TaskGroupBorderColor, bitmap, BoxCorner(view, group), 0, 2);
-                AssertPixel(Color.White, bitmap, BoxCorner(view, group), -1, 2);
+                var corner = BoxCorner(view, group);
+                AssertPixel(view.TaskGroupBorderColor, bitmap, corner, 0, 2);
+                AssertPixel(Color.White, bitmap, corner, -1, 2);
             }
         }
 
