@@ -74,10 +74,11 @@ namespace FenneRa
             // An unset ForeColor is Color.Empty, whose ARGB value is 0, so the control's colour is
             // used instead.
             var foreColor = node.ForeColor.ToArgb() == 0 ? this.ForeColor : node.ForeColor;
-            Brush foreBrush = new SolidBrush(foreColor);
-            Font nodeFont = node.NodeFont == null ? this.Font : node.NodeFont;
-            e.Graphics.DrawString(e.Node.Text, nodeFont, foreBrush,
-                e.Bounds.X, e.Bounds.Y);
+            using (Brush foreBrush = new SolidBrush(foreColor)) {
+                Font nodeFont = node.NodeFont == null ? this.Font : node.NodeFont;
+                e.Graphics.DrawString(e.Node.Text, nodeFont, foreBrush,
+                    e.Bounds.X, e.Bounds.Y);
+            }
 
             var type = node.GetType();
 
@@ -93,7 +94,8 @@ namespace FenneRa
             );
             if (Scrollable)
                 taskBounds.Offset(-17, 0);
-            e.Graphics.DrawRectangle(new Pen(TaskGroupBorderColor), taskBounds);
+            using (var borderPen = new Pen(TaskGroupBorderColor))
+                e.Graphics.DrawRectangle(borderPen, taskBounds);
 
             if (type == typeof(PropTaskTreeNode) || type.IsSubclassOf(typeof(PropTaskTreeNode))) {
                 // Leaf task, so draw the segments
@@ -114,9 +116,11 @@ namespace FenneRa
                 var tasksLeft = task.Completion;
                 for (var i = 0; i < JobsPerTask; i++) {
                     if (tasksLeft > 0) {
-                        e.Graphics.FillRectangle(new SolidBrush(JobFillCompleteColor), segmentBounds);
+                        using (var completeBrush = new SolidBrush(JobFillCompleteColor))
+                            e.Graphics.FillRectangle(completeBrush, segmentBounds);
                     } else {
-                        e.Graphics.FillRectangle(new SolidBrush(JobFillIncompleteColor), segmentBounds);
+                        using (var incompleteBrush = new SolidBrush(JobFillIncompleteColor))
+                            e.Graphics.FillRectangle(incompleteBrush, segmentBounds);
                     }
                     segmentBounds.Offset(segmentPadding, 0);
                     tasksLeft--;
@@ -139,7 +143,8 @@ namespace FenneRa
                     taskBounds.Left + 1, taskBounds.Top + 1,
                     fillBoundsWidth, taskBounds.Height - 1
                 );
-                e.Graphics.FillRectangle(new SolidBrush(TaskGroupFillColor), fillBounds);
+                using (var fillBrush = new SolidBrush(TaskGroupFillColor))
+                    e.Graphics.FillRectangle(fillBrush, fillBounds);
             }
         }
     }
