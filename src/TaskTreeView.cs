@@ -49,8 +49,8 @@ namespace FenneRa
                     type.IsSubclassOf(typeof(PropTaskTreeNode))) {
                     var task = (PropTaskTreeNode)child;
                     var complete = task.Completion;
-                    complete = System.Math.Max(complete, 0);
-                    complete = System.Math.Min(complete, JobsPerTask);
+                    complete = Math.Max(complete, 0);
+                    complete = Math.Min(complete, JobsPerTask);
                     totalComplete += complete;
                     totalIncomplete += (JobsPerTask - complete);
                 } else {
@@ -133,7 +133,7 @@ namespace FenneRa
                 float percentComplete;
                 // A group with no tasks beneath it gets an empty bar instead of dividing by zero.
                 if (total > 0)
-                    percentComplete = (float)totalComplete / (float)total;
+                    percentComplete = (float)totalComplete / total;
                 else
                     percentComplete = 0.0f;
 
