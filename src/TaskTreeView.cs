@@ -110,20 +110,20 @@ namespace FenneRa
                     segmentWidth,
                     taskBounds.Height - 3
                 );
-                var segmentPadding = segmentWidth + 2;
+                var segmentStep = segmentWidth + 2;
 
                 // This counts down, so only the first Completion segments are filled.
-                var tasksLeft = task.Completion;
+                var completeJobsLeft = task.Completion;
                 for (var i = 0; i < JobsPerTask; i++) {
-                    if (tasksLeft > 0) {
+                    if (completeJobsLeft > 0) {
                         using (var completeBrush = new SolidBrush(JobFillCompleteColor))
                             e.Graphics.FillRectangle(completeBrush, segmentBounds);
                     } else {
                         using (var incompleteBrush = new SolidBrush(JobFillIncompleteColor))
                             e.Graphics.FillRectangle(incompleteBrush, segmentBounds);
                     }
-                    segmentBounds.Offset(segmentPadding, 0);
-                    tasksLeft--;
+                    segmentBounds.Offset(segmentStep, 0);
+                    completeJobsLeft--;
                 }
             } else {
                 // Task group, so draw a partial bar
